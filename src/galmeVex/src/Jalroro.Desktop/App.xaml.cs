@@ -1,0 +1,5 @@
+using System.Windows;
+
+namespace Jalroro.Desktop;
+
+public partial class App : Application;
